@@ -1,0 +1,113 @@
+using UnityEngine;
+
+/* Projecitile Script */
+/* Controls what the projectile does */
+
+public class S_TerraRay : MonoBehaviour
+{
+    [Tooltip("How long until it is destroyed?")]
+    public float destroy_timer; // timer for how long before it is destroyed
+    public GameObject TerraEffect; //Effect ray makes when it hits a planet
+    /// <summary>
+    /// Compared with the planet's Race. A match heals the planet and a mismatch damages it.
+    /// </summary>
+    public int Race; //What race the planet is to change to if its an enemy. Same value if not.
+    /// <summary>
+    /// Given to the planet's S_ShipLife only when the races match.
+    /// </summary>
+    public int Team; //What team the spacestation becomes
+
+    [Tooltip("Speed of the projectile.")]
+    public int speed = 5;
+    /// <summary>
+    /// Starting value. Update grows it every frame, so the value at impact depends on travel time.
+    /// </summary>
+    public float Damage = 0.01f;
+
+    // Update is called once per frame
+    void Update()
+    {
+        transform.Translate(Vector3.forward * Time.deltaTime * (float)speed); //Move it forward
+        // The count is in seconds and starts from whatever the inspector sets, so a nonzero value
+        // shortens the ray's life.
+        destroy_timer += Time.deltaTime; //Destruction timer
+                                         //If the destruction timer is 6 seconds, destroy projectile automactically if it doesn't hit anything
+        if (destroy_timer > 6.0f)
+        {
+            Destroy(gameObject);
+        }
+
+        // The increase is per frame, not per second, so the amount depends on frame rate. At 60
+        // fps, one second of flight raises 0.01 to 6.01.
+        Damage += 0.1f;
+    }
+
+    /* Collision Detection */
+    private void OnTriggerEnter(Collider other)
+    {
+        // Trigger colliders are ignored so that only a planet's solid body counts as a hit.
+        if (!other.isTrigger) //if its not a trigger
+        {
+            if (other.gameObject.tag == "Planet" && other.gameObject.GetComponent<GOL_PlanetLifeShader>() != null) //if we have the planetlife shader component
+            {
+                if (other.gameObject.GetComponent<GOL_PlanetLifeShader>().Race != Race)//if the planet is not our race
+                {
+                    // This holds for any positive health. Health 50 compares against 0.5, so
+                    // damage stops only at zero or below.
+                    if (other.gameObject.GetComponent<GOL_PlanetLifeShader>().currentHealth > other.gameObject.GetComponent<GOL_PlanetLifeShader>().currentHealth / 100) //if we havent took off all the calcultion health
+                    {
+
+                        GameObject HealText = (GameObject)Instantiate(Resources.Load("Particles/Text_Feedback"), transform.position, transform.rotation); //Spawn update text
+                        // The text shows the amount rounded up, while the full float is what gets
+                        // subtracted. For example, 6.01 displays as "-7".
+                        HealText.GetComponent<TextMesh>().text = "-" + Mathf.Ceil(Damage); //display amount of damge text
+                        HealText.GetComponent<TextMesh>().color = Color.green;
+                        // The text is grouped under the Text-tagged object when one exists, and
+                        // otherwise left at the scene root.
+                        if (HealText.transform.parent == null && GameObject.FindWithTag("Text") != null)
+                        {
+                            HealText.transform.parent = GameObject.FindWithTag("Text").transform;
+                        }
+
+                        other.gameObject.GetComponent<GOL_PlanetLifeShader>().currentHealth -= Damage; //Take off health
+                        // Destroy is deferred until the end of the frame, so the code below can
+                        // still read this transform's position.
+                        Destroy(gameObject); //After we hit it, destory the projectile and its effect
+                        if (TerraEffect != null)
+                        {
+                            GameObject TEF = Instantiate(TerraEffect, transform.position, transform.rotation); // spawn bullet impact effect
+                            if (TEF.transform.parent == null && GameObject.FindWithTag("Effects") != null) //if we dont have a parent effect and it can find one
+                            {
+                                TEF.transform.parent = GameObject.FindWithTag("Effects").transform;
+                            }
+                        }
+                    }
+                }
+                else
+                {
+                    // A same-race hit also hands the planet to this ray's Team, when the planet
+                    // has S_ShipLife.
+                    if(other.gameObject.GetComponent<S_ShipLife>() != null)
+                    {
+                        other.gameObject.GetComponent<S_ShipLife>().Team = Team;
+                    }                  
+                    GameObject HealText = (GameObject)Instantiate(Resources.Load("Particles/Text_Feedback"), transform.position, transform.rotation); //Spawn update text
+                    HealText.GetComponent<TextMesh>().text = "+" + Mathf.Ceil(Damage); //display amount of heal text
+                    HealText.GetComponent<TextMesh>().color = Color.green;
+                    if (HealText.transform.parent == null && GameObject.FindWithTag("Text") != null)
+                    {
+                        HealText.transform.parent = GameObject.FindWithTag("Text").transform;
+                    }
+                    // No upper bound is applied here, so healing can push health past its maximum.
+                    other.gameObject.GetComponent<GOL_PlanetLifeShader>().currentHealth += Damage; //Add health
+                    Destroy(gameObject); //After we hit it, destory the projectile and its effect
+                    if (TerraEffect != null)
+                    {
+                        // Unlike the damage branch, this effect is not parented under Effects.
+                        Instantiate(TerraEffect, transform.position, transform.rotation); // spawn bullet impact effect
+                    }
+                }
+            }
+        }
+    }
+}
