@@ -240,8 +240,8 @@ public class S_ShipLife : MonoBehaviour {
 						GetComponent<S_ShipEngines> ().enabled = true;
 					}
 				}
-				if (!GetComponent<S_Weapon> ().enabled) {
-					GetComponent<S_Weapon> ().enabled = true;
+				if (!GetComponent<S_Bomber> ().enabled) {
+					GetComponent<S_Bomber> ().enabled = true;
 				}
 
 				GameObject fx3 = (GameObject)Instantiate (Resources.Load ("Particles/Effect_Paralyze"), transform.position, transform.rotation);
