@@ -92,10 +92,9 @@ public class S_Bomber : MonoBehaviour {
 			if(findPlanet){
 					if(other.tag == "Planet"){
 					
-					// The first check compares S_ShipLife.Race and the second compares
-					// GOL_PlanetLifeShader.Race. A planet of its own race is picked only while it
-					// is below max health.
-					if(other.GetComponent<S_ShipLife>().Race != GetComponent<S_ShipLife>().Race){
+					// Both checks compare GOL_PlanetLifeShader.Race, the race S_TerraRay decides by. A
+					// planet of its own race is picked only while it is below max health.
+					if(other.gameObject.GetComponent<GOL_PlanetLifeShader>().Race != GetComponent<S_ShipLife>().Race){
 					 	current_target = other.gameObject;
 					 	Attack();
 					}
@@ -155,7 +154,6 @@ public class S_Bomber : MonoBehaviour {
 					
 					
 					
-					Destroy(gameObject);
 					Vector3 dir = current_target.transform.position - projectile_position.transform.position; 
 					Quaternion targetRotation = Quaternion.LookRotation(dir);
 				

@@ -98,7 +98,7 @@ public class S_PlayerCameraSelector : MonoBehaviour {
         }
     }
 
-    private void OnTrigerExit(Collider other) {
+    private void OnTriggerExit(Collider other) {
         GameObject InstantText = (GameObject)Instantiate(Resources.Load("Particles/Text_Feedback"), transform.position, transform.rotation);
         InstantText.GetComponent<TextMesh>().text = "Exit";
         InstantText.GetComponent<TextMesh>().color = Color.green;

@@ -52,9 +52,9 @@ public class S_TerraRay : MonoBehaviour
             {
                 if (other.gameObject.GetComponent<GOL_PlanetLifeShader>().Race != Race)//if the planet is not our race
                 {
-                    // This holds for any positive health. Health 50 compares against 0.5, so
-                    // damage stops only at zero or below.
-                    if (other.gameObject.GetComponent<GOL_PlanetLifeShader>().currentHealth > other.gameObject.GetComponent<GOL_PlanetLifeShader>().currentHealth / 100) //if we havent took off all the calcultion health
+                    // Damage stops at 1% of the planet's max health, e.g. 1 of 100, where the planet
+                    // resets itself (GOL_PlanetLifeShader).
+                    if (other.gameObject.GetComponent<GOL_PlanetLifeShader>().currentHealth > other.gameObject.GetComponent<GOL_PlanetLifeShader>().maxHealth / 100) //if we havent took off all the calcultion health
                     {
 
                         GameObject HealText = (GameObject)Instantiate(Resources.Load("Particles/Text_Feedback"), transform.position, transform.rotation); //Spawn update text
