@@ -67,7 +67,8 @@ namespace UnityEngine
         /// <summary>Runs frames of the given length until the given time has passed.</summary>
         public static void Run(float seconds, float frame = 1 / 60f)
         {
-            for (int i = 0; i < (int)Math.Round(seconds / frame); i++) Step(frame);
+            int frames = (int)Math.Round(seconds / frame);
+            for (int i = 0; i < frames; i++) Step(frame);
         }
 
         /// <summary>One frame: Start, FixedUpdate, the physics step, Update, due invokes, LateUpdate,

@@ -105,10 +105,10 @@ namespace UnityEngine
         public Color color { get; set; } = Color.white;
     }
 
+    // Sound is not played.
     public class AudioSource : Behaviour
     {
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
+        public void Play() { }
     }
 
     public class Animator : Behaviour
