@@ -134,15 +134,6 @@ public class CameraTests : GameTest
         return (selector, capsule);
     }
 
-    static S_ShipLife MenuShip(string tag, float x, float z = 0, bool building = false) => Ship(tag, x, z, s =>
-    {
-        s.Building = building;
-        s.ActiveCircle = Hidden();
-        Add<SpriteRenderer>(s.ActiveCircle);
-        s.ActiveMenuLeft = Hidden();
-        s.ActiveMenuRight = Hidden();
-    });
-
     [Fact]
     public void SelectorFollowsTheMouseGrowsWhileHeldAndSelectsOwnAndUnclaimedShips()
     {
@@ -175,7 +166,7 @@ public class CameraTests : GameTest
     public void SelectedBuildingThatLeavesTheSelectorIsDeselected()
     {
         Selector();
-        S_ShipLife building = MenuShip("Team1", 20, building: true), ship = MenuShip("Team1", -20);
+        S_ShipLife building = MenuShip("Team1", 20, 0, s => s.Building = true), ship = MenuShip("Team1", -20);
         Host.Press(KeyCode.Q);
         Host.Step(1 / 60f);
         Host.Release(KeyCode.Q);

@@ -54,6 +54,16 @@ public abstract class GameTest
         return Add(g, set);
     }
 
+    // A ship with the selection circle and both team menus, hidden as the scene holds them.
+    protected static S_ShipLife MenuShip(string tag, float x = 0, float z = 0, Action<S_ShipLife> set = null) => Ship(tag, x, z, s =>
+    {
+        s.ActiveCircle = Hidden();
+        Add<SpriteRenderer>(s.ActiveCircle);
+        s.ActiveMenuLeft = Hidden();
+        s.ActiveMenuRight = Hidden();
+        set?.Invoke(s);
+    });
+
     protected static Material[] Materials(int count) =>
         Enumerable.Range(0, count).Select(i => new Material(Shader.Find("Standard")) { name = "m" + i }).ToArray();
 

@@ -5,22 +5,12 @@ using Xunit;
 // Ship life, engines, colour and scale.
 public class ShipTests : GameTest
 {
-    static S_ShipLife MenuShip(string tag, System.Action<S_ShipLife> set = null) => Ship(tag, 0, 0, s =>
-    {
-        s.ActiveCircle = Hidden();
-        Add<SpriteRenderer>(s.ActiveCircle);
-        s.ActiveMenuLeft = Hidden();
-        s.ActiveMenuRight = Hidden();
-        set?.Invoke(s);
-    });
-
     [Fact]
     public void ClickSelectsAShipAndShowsItsTeamsMenuAndEDeselectsIt()
     {
         GameObject cam = Make("MainCamera", z: -100);
         Add<Camera>(cam);
-        S_ShipLife ship = MenuShip("Team1"), other = MenuShip("Team2");
-        other.transform.position = new Vector3(300, 0, 0);
+        S_ShipLife ship = MenuShip("Team1"), other = MenuShip("Team2", 300);
         Host.SetMousePosition(new Vector3(960, 540, 0));
         Host.Step(1 / 60f);
         Assert.False(ship.Selected);
@@ -45,7 +35,7 @@ public class ShipTests : GameTest
     [Fact]
     public void Team2ShipShowsTheRightMenuAndPDeselectsIt()
     {
-        S_ShipLife ship = MenuShip("Team2", s => s.Selected = true);
+        S_ShipLife ship = MenuShip("Team2", 0, 0, s => s.Selected = true);
         Host.Step(1 / 60f);
         Assert.True(ship.ActiveMenuRight.activeSelf);
         Assert.False(ship.ActiveMenuLeft.activeSelf);
@@ -58,7 +48,7 @@ public class ShipTests : GameTest
     [Fact]
     public void StartSetsTeamRaceEffectsCirclesAndBuiltCounters()
     {
-        S_ShipLife enemy = MenuShip("Team3", s => s.Race = 9);
+        S_ShipLife enemy = MenuShip("Team3", 0, 0, s => s.Race = 9);
         S_ShipLife mother = Ship("Team2", 0, 0, s => s.Race = 5);
         GameObject childGo = Make(parent: mother.gameObject);
         var child = Add<S_ShipLife>(childGo);

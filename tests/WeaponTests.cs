@@ -142,19 +142,12 @@ public class WeaponTests : GameTest
     public void TerraformerShootsOtherRacesAndDamagedPlanetsOfItsOwnRace()
     {
         GameObject ray = Shot<S_TerraRay>();
-        GameObject Planet(float x, int race, float health)
-        {
-            GameObject p = Make("Planet", x, 0, 50);
-            Body(p, 5);
-            Add<GOL_PlanetLifeShader>(p, g => { g.randomMaterial = false; g.blendMaterial = false; g.Race = race; g.currentHealth = health; });
-            return p;
-        }
         Bomber(ray, 0, true);
         Bomber(ray, 1000, true);
         Bomber(ray, 2000, true);
-        Planet(0, 1, 100);
-        Planet(1000, 3, 100);
-        Planet(2000, 3, 50);
+        Planet(100, 1, 0, 50);
+        Planet(100, 3, 1000, 50);
+        Planet(50, 3, 2000, 50);
         Host.Run(1.2f);
 
         GameObject[] rays = Tagged("Finish");
@@ -163,9 +156,9 @@ public class WeaponTests : GameTest
         Assert.All(rays, r => Assert.Equal(2, r.GetComponent<S_TerraRay>().Team));
     }
 
-    static GOL_PlanetLifeShader Planet(float health, int race = 2)
+    static GOL_PlanetLifeShader Planet(float health, int race = 2, float x = 0, float z = 0)
     {
-        GameObject p = Make("Planet");
+        GameObject p = Make("Planet", x, 0, z);
         Body(p, 5);
         return Add<GOL_PlanetLifeShader>(p, g => { g.randomMaterial = false; g.blendMaterial = false; g.Race = race; g.currentHealth = health; });
     }
