@@ -57,8 +57,9 @@ static class Program
 
         // A Team1 mass extractor.
         GameObject extractor = Make("Team1", new Vector3(-200, 0, 0));
-        extractor.AddComponent<S_Extracter>().Mat = true;
-        extractor.GetComponent<S_Extracter>().Rate = 1;
+        var mass = extractor.AddComponent<S_Extracter>();
+        mass.Mat = true;
+        mass.Rate = 1;
 
         // A Team3 enemy ship and a Team1 bullet flying at it.
         GameObject enemy = Make("Team3", new Vector3(0, 0, 1000));

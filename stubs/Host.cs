@@ -34,11 +34,7 @@ namespace UnityEngine
         /// are emptied too, unless keepPlayerPrefs: then they are read again from their file, as by a new run.</summary>
         public static void Reset(bool keepPlayerPrefs = false)
         {
-            foreach (GameObject g in objects)
-            {
-                g.destroyed = true;
-                foreach (Component c in g.components) c.destroyed = true;
-            }
+            foreach (GameObject g in objects) MarkDestroyed(g);
             objects.Clear(); live.Clear(); invokes.Clear(); pendingDestroy.Clear(); touching.Clear();
             Resources.loaded.Clear();
             pendingScene = null; activeScene = 0; HasQuit = false;
@@ -55,9 +51,9 @@ namespace UnityEngine
         public static GameObject Prefab(string name) => new GameObject(name) { prefab = true };
 
         public static void Press(KeyCode key) => Press(Input.Key(key));
-        public static void Press(string key) { Input.held.Add(Input.Key(key)); Input.down.Add(Input.Key(key)); }
+        public static void Press(string key) { key = Input.Key(key); Input.held.Add(key); Input.down.Add(key); }
         public static void Release(KeyCode key) => Release(Input.Key(key));
-        public static void Release(string key) { Input.held.Remove(Input.Key(key)); Input.up.Add(Input.Key(key)); }
+        public static void Release(string key) { key = Input.Key(key); Input.held.Remove(key); Input.up.Add(key); }
         public static void PressMouse(int button) => Press("mouse " + button);
         public static void ReleaseMouse(int button) => Release("mouse " + button);
         public static void SetAxis(string axisName, float value) => Input.axes[axisName] = value;
@@ -222,11 +218,16 @@ namespace UnityEngine
             g.transform.parent = null;
             foreach (GameObject o in tree)
             {
-                o.destroyed = true;
-                foreach (Component c in o.components) c.destroyed = true;
+                MarkDestroyed(o);
                 objects.Remove(o);
             }
             live.RemoveAll(b => !Object.Alive(b));
+        }
+
+        static void MarkDestroyed(GameObject g)
+        {
+            g.destroyed = true;
+            foreach (Component c in g.components) c.destroyed = true;
         }
 
         internal static void Quit()
