@@ -580,10 +580,10 @@ public class S_ShipLife : MonoBehaviour {
 		if (Life < MaxLife) {
 		
 			GameObject fx3 = (GameObject)Instantiate (Resources.Load ("Particles/Effect_Fire"), transform.position, transform.rotation);
-			Life -= (Life / 15f);
 			if (tag != "Team1") {
 				S_Team1Resources.DamageDone += Life / 15f;
 			}
+			Life -= (Life / 15f);
 			
 			GameObject fx = (GameObject)Instantiate (Resources.Load ("Particles/Text_Feedback"), transform.position, transform.rotation);
 			fx.GetComponent<TextMesh> ().text = "-Burning-";

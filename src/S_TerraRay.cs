@@ -52,8 +52,8 @@ public class S_TerraRay : MonoBehaviour
             {
                 if (other.gameObject.GetComponent<GOL_PlanetLifeShader>().Race != Race)//if the planet is not our race
                 {
-                    // Damage stops at 1% of the planet's max health, e.g. 1 of 100, where the planet
-                    // resets itself (GOL_PlanetLifeShader).
+                    // Damage stops at 1% of the planet's max health, e.g. 1 of 100, where a blending
+                    // planet resets itself (GOL_PlanetLifeShader).
                     if (other.gameObject.GetComponent<GOL_PlanetLifeShader>().currentHealth > other.gameObject.GetComponent<GOL_PlanetLifeShader>().maxHealth / 100) //if we havent took off all the calcultion health
                     {
 

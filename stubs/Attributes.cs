@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine, written from this project's calls (see shared/STANDIN.md); not Unity's code.
+// Stand-in for Unity's engine, written from this project's calls (see the README's "Unity stand-in"); not Unity's code.
 // The Inspector attributes that the scripts carry, the one event delegate and the post-processing helper.
 using System;
 

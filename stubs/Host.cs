@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine, written from this project's calls (see shared/STANDIN.md); not Unity's code.
+// Stand-in for Unity's engine, written from this project's calls (see the README's "Unity stand-in"); not Unity's code.
 // The host side: the part of Unity that the example and the tests play (frames, input, prefabs, reset),
 // and the frame loop that sends the scripts their messages.
 using System;
@@ -58,7 +58,6 @@ namespace UnityEngine
         public static void ReleaseMouse(int button) => Release("mouse " + button);
         public static void SetAxis(string axisName, float value) => Input.axes[axisName] = value;
         public static void SetMousePosition(Vector3 position) => Input.mousePosition = position;
-        public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
 
         /// <summary>Runs frames of the given length until the given time has passed.</summary>
         public static void Run(float seconds, float frame = 1 / 60f)

@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine, written from this project's calls (see shared/STANDIN.md); not Unity's code.
+// Stand-in for Unity's engine, written from this project's calls (see the README's "Unity stand-in"); not Unity's code.
 // Input, time, screen, application, scenes, saved settings, layers and resources.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine, written from this project's calls (see shared/STANDIN.md); not Unity's code.
+// Stand-in for Unity's engine, written from this project's calls (see the README's "Unity stand-in"); not Unity's code.
 // Vectors, rotations, colours and random numbers. Angles are in degrees, as Unity's callers give them.
 using System;
 using N = System.Numerics;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine, written from this project's calls (see shared/STANDIN.md); not Unity's code.
+// Stand-in for Unity's engine, written from this project's calls (see the README's "Unity stand-in"); not Unity's code.
 // Objects, game objects, components and transforms.
 using System;
 using System.Collections.Generic;
@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, DontSave = 52 }
+    public enum HideFlags { DontSave = 52 }
 
     public enum Space { World, Self }
 
@@ -27,7 +27,6 @@ namespace UnityEngine
         public override bool Equals(object other) => ReferenceEquals(this, other);
         public override int GetHashCode() => base.GetHashCode();
 
-        public static Object Instantiate(Object original) => Host.Clone(original, null, null);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Host.Clone(original, position, rotation);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Host.Clone(original, position, rotation);
         public static void Destroy(Object obj) => Host.Destroy(obj);

@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine, written from this project's calls (see shared/STANDIN.md); not Unity's code.
+// Stand-in for Unity's engine, written from this project's calls (see the README's "Unity stand-in"); not Unity's code.
 // Colliders are spheres for trigger overlaps and rays; there is no rigid-body simulation.
 using System;
 using System.Linq;
@@ -61,7 +61,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
     }
 
     public static class Physics
@@ -81,7 +80,7 @@ namespace UnityEngine
                 if (t < 0) t = -b + MathF.Sqrt(disc);
                 if (t < 0 || t > nearest) continue;
                 nearest = t;
-                hitInfo = new RaycastHit { collider = c, point = ray.origin + ray.direction * t };
+                hitInfo = new RaycastHit { collider = c };
             }
             return !(hitInfo.collider is null);
         }
@@ -89,7 +88,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float fieldOfView { get; set; } = 60;
+        public float fieldOfView { get; } = 60;
 
         public static Camera main => GameObject.FindGameObjectsWithTag("MainCamera")
             .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => !(c is null) && c.enabled);

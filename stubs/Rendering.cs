@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine, written from this project's calls (see shared/STANDIN.md); not Unity's code.
+// Stand-in for Unity's engine, written from this project's calls (see the README's "Unity stand-in"); not Unity's code.
 // Rendering state is kept for the game and the tests to read; nothing is drawn.
 using System;
 using System.Collections.Generic;
@@ -9,7 +9,7 @@ namespace UnityEngine
     public class Shader : Object
     {
         // The few built-in shaders that this stand-in knows; Find gives null for any other name.
-        static readonly string[] builtIn = { "Standard", "Unlit/Color", "Sprites/Default" };
+        static readonly string[] builtIn = { "Standard", "Unlit/Color" };
         static readonly Dictionary<string, int> ids = new Dictionary<string, int>();
 
         Shader() { }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UI package, written from this project's calls (see shared/STANDIN.md); not Unity's code.
+// Stand-in for Unity's UI package, written from this project's calls (see the README's "Unity stand-in"); not Unity's code.
 // Plain components that keep what the game writes to them.
 namespace UnityEngine.UI
 {

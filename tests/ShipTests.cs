@@ -92,6 +92,7 @@ public class ShipTests : GameTest
 
         Host.Run(0.5f);
         Assert.Equal(84, ship.Life, 1e-3f);
+        Assert.Equal(90 - ship.Life, S_Team1Resources.DamageDone, 1e-3f);
         Assert.Contains("-Burning-", Texts());
     }
 
