@@ -236,7 +236,7 @@ namespace UnityEngine
         }
 
         // Copies a GameObject and its hierarchy into the scene; references into the original point at the copy.
-        internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
+        internal static Object Clone(Object original, Vector3 position, Quaternion rotation)
         {
             if (!Object.Alive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             var source = (GameObject)original;
@@ -247,8 +247,8 @@ namespace UnityEngine
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => !f.IsDefined(typeof(NonSerializedAttribute))))
                         f.SetValue(pair.Value, Remap(f.GetValue(pair.Key), map));
             copy.name = source.name + "(Clone)";
-            copy.transform.position = position ?? source.transform.position;
-            copy.transform.rotation = rotation ?? source.transform.rotation;
+            copy.transform.position = position;
+            copy.transform.rotation = rotation;
             Wake(copy);
             return copy;
         }
