@@ -46,7 +46,7 @@ public class S_Blackhole : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider o){
 		
-		if(ready)
+		if(ready && Target != null)
 		{
 			if(o.tag == "Player"){
 				

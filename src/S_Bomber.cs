@@ -32,11 +32,11 @@ public class S_Bomber : MonoBehaviour {
 		}
 	}
 	
-	// Update is called once per frame
-	void Update () {
+	// FixedUpdate is called once per physics step
+	void FixedUpdate () {
 		
-		// An expired timer is reset on the next Update, so it stays at or below zero for only
-		// about a frame. That is the only window in which a target is found or a shot is fired.
+		// An expired timer is reset on the next FixedUpdate, so it stays at or below zero for one
+		// physics step. That is the only window in which a target is found or a shot is fired.
 		if(timer > 0)
 		{
 			timer -= Time.deltaTime;
@@ -191,7 +191,7 @@ public class S_Bomber : MonoBehaviour {
 					}
 			}
 			
-			// The timer is reset here as well as in Update, so OnTriggerStay cannot start a second
+			// The timer is reset here as well as in FixedUpdate, so OnTriggerStay cannot start a second
 			// attack in the same expired window.
 			timer = fireRate + Random.Range(1,10)/100f;
 		}

@@ -95,6 +95,10 @@ public class S_Camera_Joysticks : MonoBehaviour
         // Everything below, including mouse rotation, is skipped while paused.
         if (!PauseDisabled)
         {
+            // Position before any pan or zoom this frame; a move that leaves the X/Z bounds is
+            // undone back to it.
+            var _MinPos = transform.position;
+
             //CAMERA PANNING WITH JOYSTICK
             if (Player1)
             {
@@ -212,12 +216,7 @@ public class S_Camera_Joysticks : MonoBehaviour
             float x = Input.mousePosition.x;
             float y = Input.mousePosition.y;
 
-            var _MinPos = Vector3.zero;
             var _MaxPos = Vector3.zero;
-
-            // Position before any pan or zoom this frame; a move that leaves the X/Z bounds is
-            // undone back to it.
-            _MinPos = transform.position;
 
 
             // Edge and key panning only fires while a mouse button is held, and only for a

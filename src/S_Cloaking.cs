@@ -24,7 +24,7 @@ public class S_Cloaking : MonoBehaviour
 
     }
 
-    void Update()
+    void FixedUpdate()
     {
         if (timer > 0)
         {
@@ -34,13 +34,13 @@ public class S_Cloaking : MonoBehaviour
         {
 
 
-            // Timer is reset in the frame after it reaches zero, giving OnTriggerStay one physics
+            // Timer is reset on the step after it reaches zero, giving OnTriggerStay one physics
             // window to act.
             timer = fireRate;
         }
 
     
-    // Team 0 means no team was read yet, so it is retried every frame until S_ShipLife reports
+    // Team 0 means no team was read yet, so it is retried every step until S_ShipLife reports
     // one.
     if (Team == 0)
         {

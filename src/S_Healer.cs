@@ -29,21 +29,21 @@ public class S_Healer : MonoBehaviour {
 
 	}
 	/// <summary>
-	/// --UPDATE PARA HACER ESPERAR LAS CURACIONES
+	/// --FIXEDUPDATE PARA HACER ESPERAR LAS CURACIONES
 	/// </summary>
-	void Update () {
+	void FixedUpdate () {
 		
 		//decrementa el temporizador y lo reinicia cuando llega a cero
 		if (timer > 0) {
 			timer -= Time.deltaTime;
 		} else {
-			// Once the timer drops to zero or below it stays there for one frame, so healing
-			// triggers only during that frame, then waits 10 plus fireRate seconds (12.0x with the
+			// Once the timer drops to zero or below it stays there for one physics step, so healing
+			// triggers only during that step, then waits 10 plus fireRate seconds (12.0x with the
 			// default 2).
 			timer = 10 + fireRate +Random.Range(1,10)/100f;
 		}
 
-		// Team 0 is treated as not yet assigned, so it is read again from S_ShipLife every frame
+		// Team 0 is treated as not yet assigned, so it is read again from S_ShipLife every step
 		// until it changes.
 		if (Team==0) {
 			CheckTeam();

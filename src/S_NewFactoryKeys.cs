@@ -49,13 +49,13 @@ public class S_NewFactoryKeys : MonoBehaviour
     /// </summary>
     void Start()
     {
-        if(FactoryLocation.transform.GetComponent<S_ShipLife>() != null)
+        if(FactoryLocation != null && FactoryLocation.transform.GetComponent<S_ShipLife>() != null)
         {
             Team = FactoryLocation.transform.GetComponent<S_ShipLife>().Team;
         }
         // This runs after the check on the factory itself, so when both the factory and its parent
         // carry S_ShipLife, the parent's team wins.
-        if (FactoryLocation.transform.parent.GetComponent<S_ShipLife>() != null)
+        if (FactoryLocation != null && FactoryLocation.transform.parent != null && FactoryLocation.transform.parent.GetComponent<S_ShipLife>() != null)
         {
             Team = FactoryLocation.transform.parent.GetComponent<S_ShipLife>().Team;
         }

@@ -33,7 +33,7 @@ public class S_Pause : MonoBehaviour {
 
     //esc, enter or start toggles the pause panel
     void Update() {
-        if (Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown("enter") || Input.GetKeyDown("joystick button 7")) {
+        if (pausePanel != null && (Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown("enter") || Input.GetKeyDown("joystick button 7"))) {
             // Only the panel's visibility is toggled here; the game speed is left as it was.
             if (pausePanel.activeInHierarchy == false) {
                 pausePanel.SetActive(true);

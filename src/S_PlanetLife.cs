@@ -43,10 +43,10 @@ public class S_PlanetLife : MonoBehaviour {
             this.transform.rotation = randomAngle;
             anchor.rotation = randomAngle;
 
-            // Each of x and z is pushed out by AvoidRadius plus up to SpawnRange, e.g. 20000 + 4
-            // with the defaults, so the planet never starts inside the avoid zone.
-            this.transform.position = new Vector3(this.transform.position.x + (AvoidRadius + Random.Range(0.0f, SpawnRange)), 
-                this.transform.position.y, this.transform.position.z + (AvoidRadius + Random.Range(0.0f, SpawnRange)));
+            // Each of the anchor's local x and z is pushed out by AvoidRadius plus up to SpawnRange,
+            // e.g. 20000 + 4 with the defaults, so the planet never starts inside the avoid zone.
+            this.transform.localPosition = new Vector3(this.transform.localPosition.x + (AvoidRadius + Random.Range(0.0f, SpawnRange)), 
+                this.transform.localPosition.y, this.transform.localPosition.z + (AvoidRadius + Random.Range(0.0f, SpawnRange)));
         }
     }
 }

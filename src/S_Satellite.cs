@@ -20,10 +20,10 @@ public class S_Satellite : MonoBehaviour {
         }
     }
 
-    // Update is called once per frame
-    void Update() {
-        // The timer is reset only on the frame after it reaches zero or below, so there is about
-        // one frame in which OnTriggerStay sees it as expired.
+    // FixedUpdate is called once per physics step
+    void FixedUpdate() {
+        // The timer is reset only on the step after it reaches zero or below, so there is one
+        // physics step in which OnTriggerStay sees it as expired.
         if (timer > 0f) {
             timer -= Time.deltaTime;
 
@@ -33,7 +33,7 @@ public class S_Satellite : MonoBehaviour {
             timer = 10f + fireRate + Random.Range(1, 10) / 100f;
         }
 
-        // A satellite with no team keeps reading its S_ShipLife team each frame until it is
+        // A satellite with no team keeps reading its S_ShipLife team each step until it is
         // claimed.
         if (Team == 0) {
             CheckTeam();

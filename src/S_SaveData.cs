@@ -218,9 +218,8 @@ public class S_SaveData : MonoBehaviour {
     }
 
     public void Load() {
-        // Missing keys read as an empty string, 0 or 0f on a first run, which replaces the default
-        // name.
-        myString = PlayerPrefs.GetString("My String");
+        // On a first run the name keeps its default and the other missing keys read as 0 or 0f.
+        myString = PlayerPrefs.GetString("My String", myString);
         myInt = PlayerPrefs.GetInt("My Int");
         myFloat = PlayerPrefs.GetFloat("My Float");
         BattlesFought = PlayerPrefs.GetInt("Battles Fought");

@@ -174,7 +174,7 @@ public class S_ShipEngines : MonoBehaviour {
 			if(MoveRandomly) {
 				if(Vector3.Distance(startMarker.position, movePosition) <= 250) {
 
-					movePosition = new Vector3(StartPosition.x+UnityEngine.Random.Range(-RoomSize,RoomSize),0, StartPosition.z+UnityEngine.Random.Range(-RoomSize,RoomSize));
+					movePosition = new Vector3(StartPosition.x+UnityEngine.Random.Range(-RoomSize,RoomSize),StartPosition.y, StartPosition.z+UnityEngine.Random.Range(-RoomSize,RoomSize));
 
 				}
 			}

@@ -382,7 +382,7 @@ public class S_ShipLife : MonoBehaviour {
 				gameObject.layer = 0;
 				Selected = false;
 				
-				if (tag != "Team3" ||tag != "Team4") {
+				if (tag != "Team3" &&tag != "Team4") {
 					if (ActiveCircle != null) {
 						ActiveCircle.SetActive (false);
 						if(ActiveCircle.GetComponent<SpriteRenderer>() != null){
@@ -597,6 +597,7 @@ public class S_ShipLife : MonoBehaviour {
 		}
 
 		Burning = false;
+		CancelInvoke ("BurningLife");
 	}
 
 	//life and shield regen
@@ -617,7 +618,7 @@ public class S_ShipLife : MonoBehaviour {
 			}
 			
 		}
-		if (Life > MaxLife) {
+		if (Life >= MaxLife) {
 			Life = MaxLife;
 			RegenLife = false;
 			CancelInvoke ("regenLife");

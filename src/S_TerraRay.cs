@@ -20,7 +20,7 @@ public class S_TerraRay : MonoBehaviour
     [Tooltip("Speed of the projectile.")]
     public int speed = 5;
     /// <summary>
-    /// Starting value. Update grows it every frame, so the value at impact depends on travel time.
+    /// Starting value. Update grows it by 6 a second, so the value at impact depends on travel time.
     /// </summary>
     public float Damage = 0.01f;
 
@@ -37,9 +37,9 @@ public class S_TerraRay : MonoBehaviour
             Destroy(gameObject);
         }
 
-        // The increase is per frame, not per second, so the amount depends on frame rate. At 60
-        // fps, one second of flight raises 0.01 to 6.01.
-        Damage += 0.1f;
+        // The increase is per second, whatever the frame rate: one second of flight raises 0.01
+        // to 6.01.
+        Damage += 6f * Time.deltaTime;
     }
 
     /* Collision Detection */

@@ -50,6 +50,9 @@ public class CameraTests : GameTest
         Host.Release(KeyCode.D);
         Host.Press(KeyCode.W);
         Host.Step(0.1f);
+        Host.Release(KeyCode.W);
+        Host.SetAxis("Horizontal_1", 1);
+        Host.Step(0.1f);
         Near(new Vector3(999.9f, 500, 999.9f), cam.transform.position);
     }
 

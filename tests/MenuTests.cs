@@ -93,7 +93,7 @@ public class MenuTests : GameTest
             s.TimerScript = clock; s.BattlesFoughtText = battles;
         });
         Host.Run(2.1f);
-        Assert.Equal("", save.myString);
+        Assert.Equal("New Galaxy Commander", name.text);
         Assert.Equal("00:02", time.text);
 
         save.PlayerEnterText();

@@ -176,6 +176,15 @@ public class PlanetTests : GameTest
         Host.Run(0.1f);
         Near(far.transform.position, planet.transform.position);
         Assert.Null(planet.transform.parent);
+
+        // With no other black hole left, one that is entered has nowhere to send it.
+        Object.Destroy(far);
+        Object.Destroy(farther);
+        Host.Run(0.1f);
+        GameObject enemy = Make("Enemy");
+        Body(enemy);
+        Host.Step(1 / 60f);
+        Near(Vector3.zero, enemy.transform.position);
     }
 
     [Fact]
@@ -189,8 +198,10 @@ public class PlanetTests : GameTest
         Vector3 heading = anchor.transform.rotation * Vector3.forward;
         Assert.Equal(0, heading.y, 1e-5f);
         Near(heading, planet.transform.localRotation * Vector3.forward);
-        Assert.InRange(planet.transform.position.x, 100, 110);
-        Assert.InRange(planet.transform.position.z, 100, 110);
+        Vector3 offset = planet.transform.localPosition;
+        Assert.InRange(offset.x, 100, 110);
+        Assert.InRange(offset.z, 100, 110);
+        Near(anchor.transform.rotation * offset, planet.transform.position, 1e-2f);
     }
 
     [Fact]

@@ -94,6 +94,13 @@ public class ShipTests : GameTest
         Assert.Equal(84, ship.Life, 1e-3f);
         Assert.Equal(90 - ship.Life, S_Team1Resources.DamageDone, 1e-3f);
         Assert.Contains("-Burning-", Texts());
+
+        // One ignition burns once; a later one burns once more.
+        Host.Run(2);
+        Assert.Equal(84, ship.Life, 1e-3f);
+        ship.StartBurning = true;
+        Host.Run(3);
+        Assert.Equal(78.4f, ship.Life, 1e-3f);
     }
 
     [Fact]

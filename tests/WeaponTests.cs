@@ -202,7 +202,7 @@ public class WeaponTests : GameTest
     {
         S_TerraRay ray = Ray(1, 0.01f);
         for (int i = 0; i < 10; i++) Host.Step(0.1f);
-        Assert.Equal(1.01f, ray.Damage, 1e-4f);
+        Assert.Equal(6.01f, ray.Damage, 1e-4f);
         Near(new Vector3(0, 0, 0), ray.transform.position, 1e-3f);
         Host.Run(5.1f, 0.1f);
         Assert.True(ray == null);
