@@ -156,7 +156,7 @@ public class S_NewFactoryKeys : MonoBehaviour
 
     /// <summary>
     /// Builds one carrier for this factory's tag. It spends materials, then gas, then spawns the
-    /// ship at FactoryLocation with the factory's rotation.
+    /// ship at FactoryLocation, moved in x and z by up to random, with the factory's rotation.
     /// </summary>
     public void Build01Carrier()
     {
@@ -206,7 +206,8 @@ public class S_NewFactoryKeys : MonoBehaviour
 
 						position.x = FactoryLocation.transform.position.x + Random.Range(-random.x, random.x);
 						position.z = FactoryLocation.transform.position.z + Random.Range(-random.z, random.z);
-						GameObject newObject = Instantiate(BuildOption01, FactoryLocation.transform.position, transform.rotation) as GameObject;
+						position.y = FactoryLocation.transform.position.y;
+						GameObject newObject = Instantiate(BuildOption01, position, transform.rotation) as GameObject;
 						// The new ship takes its team and race from this factory's S_ShipLife, not
 						// from the Team field set in Start. Its tag is copied too, so Update and
 						// the build methods treat it as the same side.
@@ -268,7 +269,8 @@ public class S_NewFactoryKeys : MonoBehaviour
 
 						position.x = FactoryLocation.transform.position.x + Random.Range(-random.x, random.x);
 						position.z = FactoryLocation.transform.position.z + Random.Range(-random.z, random.z);
-						GameObject newObject = Instantiate(BuildOption01, FactoryLocation.transform.position, transform.rotation) as GameObject;
+						position.y = FactoryLocation.transform.position.y;
+						GameObject newObject = Instantiate(BuildOption01, position, transform.rotation) as GameObject;
 						newObject.GetComponent<S_ShipLife>().Team = GetComponent<S_ShipLife>().Team;
 						newObject.GetComponent<S_ShipLife>().Race = GetComponent<S_ShipLife>().Race;
 						newObject.GetComponent<S_ShipLife>().RandomTeam = false;
@@ -329,7 +331,8 @@ public class S_NewFactoryKeys : MonoBehaviour
 
 						position.x = FactoryLocation.transform.position.x + Random.Range(-random.x, random.x);
 						position.z = FactoryLocation.transform.position.z + Random.Range(-random.z, random.z);
-						GameObject newObject = Instantiate(BuildOption02, FactoryLocation.transform.position, transform.rotation) as GameObject;
+						position.y = FactoryLocation.transform.position.y;
+						GameObject newObject = Instantiate(BuildOption02, position, transform.rotation) as GameObject;
 						newObject.GetComponent<S_ShipLife>().Team = GetComponent<S_ShipLife>().Team;
 						newObject.GetComponent<S_ShipLife>().Race = GetComponent<S_ShipLife>().Race;
 						newObject.GetComponent<S_ShipLife>().RandomTeam = false;
@@ -380,7 +383,8 @@ public class S_NewFactoryKeys : MonoBehaviour
 
 						position.x = FactoryLocation.transform.position.x + Random.Range(-random.x, random.x);
 						position.z = FactoryLocation.transform.position.z + Random.Range(-random.z, random.z);
-						GameObject newObject = Instantiate(BuildOption02, FactoryLocation.transform.position, transform.rotation) as GameObject;
+						position.y = FactoryLocation.transform.position.y;
+						GameObject newObject = Instantiate(BuildOption02, position, transform.rotation) as GameObject;
 						newObject.GetComponent<S_ShipLife>().Team = GetComponent<S_ShipLife>().Team;
 						newObject.GetComponent<S_ShipLife>().Race = GetComponent<S_ShipLife>().Race;
 						newObject.GetComponent<S_ShipLife>().RandomTeam = false;
@@ -441,7 +445,8 @@ public class S_NewFactoryKeys : MonoBehaviour
 
 						position.x = FactoryLocation.transform.position.x + Random.Range(-random.x, random.x);
 						position.z = FactoryLocation.transform.position.z + Random.Range(-random.z, random.z);
-						GameObject newObject = Instantiate(BuildOption03, FactoryLocation.transform.position, transform.rotation) as GameObject;
+						position.y = FactoryLocation.transform.position.y;
+						GameObject newObject = Instantiate(BuildOption03, position, transform.rotation) as GameObject;
 						newObject.GetComponent<S_ShipLife>().Team = GetComponent<S_ShipLife>().Team;
 						newObject.GetComponent<S_ShipLife>().Race = GetComponent<S_ShipLife>().Race;
 						newObject.GetComponent<S_ShipLife>().RandomTeam = false;
@@ -492,7 +497,8 @@ public class S_NewFactoryKeys : MonoBehaviour
 
 						position.x = FactoryLocation.transform.position.x + Random.Range(-random.x, random.x);
 						position.z = FactoryLocation.transform.position.z + Random.Range(-random.z, random.z);
-						GameObject newObject = Instantiate(BuildOption03, FactoryLocation.transform.position, transform.rotation) as GameObject;
+						position.y = FactoryLocation.transform.position.y;
+						GameObject newObject = Instantiate(BuildOption03, position, transform.rotation) as GameObject;
 						newObject.GetComponent<S_ShipLife>().Team = GetComponent<S_ShipLife>().Team;
 						newObject.GetComponent<S_ShipLife>().Race = GetComponent<S_ShipLife>().Race;
 						newObject.GetComponent<S_ShipLife>().RandomTeam = false;
@@ -553,7 +559,8 @@ public class S_NewFactoryKeys : MonoBehaviour
 
 						position.x = FactoryLocation.transform.position.x + Random.Range(-random.x, random.x);
 						position.z = FactoryLocation.transform.position.z + Random.Range(-random.z, random.z);
-						GameObject newObject = Instantiate(BuildOption04, FactoryLocation.transform.position, transform.rotation) as GameObject;
+						position.y = FactoryLocation.transform.position.y;
+						GameObject newObject = Instantiate(BuildOption04, position, transform.rotation) as GameObject;
 						newObject.GetComponent<S_ShipLife>().Team = GetComponent<S_ShipLife>().Team;
 						newObject.GetComponent<S_ShipLife>().Race = GetComponent<S_ShipLife>().Race;
 						newObject.GetComponent<S_ShipLife>().RandomTeam = false;
@@ -604,7 +611,8 @@ public class S_NewFactoryKeys : MonoBehaviour
 
 						position.x = FactoryLocation.transform.position.x + Random.Range(-random.x, random.x);
 						position.z = FactoryLocation.transform.position.z + Random.Range(-random.z, random.z);
-						GameObject newObject = Instantiate(BuildOption04, FactoryLocation.transform.position, transform.rotation) as GameObject;
+						position.y = FactoryLocation.transform.position.y;
+						GameObject newObject = Instantiate(BuildOption04, position, transform.rotation) as GameObject;
 						newObject.GetComponent<S_ShipLife>().Team = GetComponent<S_ShipLife>().Team;
 						newObject.GetComponent<S_ShipLife>().Race = GetComponent<S_ShipLife>().Race;
 						newObject.GetComponent<S_ShipLife>().RandomTeam = false;
@@ -677,7 +685,8 @@ public class S_NewFactoryKeys : MonoBehaviour
 
 						position.x = FactoryLocation.transform.position.x + Random.Range(-random.x, random.x);
 						position.z = FactoryLocation.transform.position.z + Random.Range(-random.z, random.z);
-						GameObject newObject = Instantiate(BuildOption05, FactoryLocation.transform.position, transform.rotation) as GameObject;
+						position.y = FactoryLocation.transform.position.y;
+						GameObject newObject = Instantiate(BuildOption05, position, transform.rotation) as GameObject;
 						newObject.GetComponent<S_ShipLife>().Team = GetComponent<S_ShipLife>().Team;
 						newObject.GetComponent<S_ShipLife>().Race = GetComponent<S_ShipLife>().Race;
 						newObject.GetComponent<S_ShipLife>().RandomTeam = false;
@@ -734,7 +743,8 @@ public class S_NewFactoryKeys : MonoBehaviour
 
 						position.x = FactoryLocation.transform.position.x + Random.Range(-random.x, random.x);
 						position.z = FactoryLocation.transform.position.z + Random.Range(-random.z, random.z);
-						GameObject newObject = Instantiate(BuildOption05, FactoryLocation.transform.position, transform.rotation) as GameObject;
+						position.y = FactoryLocation.transform.position.y;
+						GameObject newObject = Instantiate(BuildOption05, position, transform.rotation) as GameObject;
 						newObject.GetComponent<S_ShipLife>().Team = GetComponent<S_ShipLife>().Team;
 						newObject.GetComponent<S_ShipLife>().Race = GetComponent<S_ShipLife>().Race;
 						newObject.GetComponent<S_ShipLife>().RandomTeam = false;

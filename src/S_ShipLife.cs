@@ -336,7 +336,7 @@ public class S_ShipLife : MonoBehaviour {
 			}
 		}
 
-		if (!RegenShield && Shield < MaxShield) {
+		if (!RegenShield && StartRegenShield && Shield < MaxShield) {
 			RegenShield = true;
 			StartRegenShield = false;
 			
