@@ -157,7 +157,7 @@ public class S_Bomber : MonoBehaviour {
 					Vector3 dir = current_target.transform.position - projectile_position.transform.position; 
 					Quaternion targetRotation = Quaternion.LookRotation(dir);
 				
-					GameObject proj = Instantiate(fire_type, projectile_position.transform.position, targetRotation) as GameObject;
+					GameObject proj = Instantiate(fire_type, projectile_position.transform.position, targetRotation);
 				
 					// The projectile takes this bomber's team, race and tag. Bullets only receive
 					// Team.

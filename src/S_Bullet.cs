@@ -91,7 +91,7 @@ public class S_Bullet : MonoBehaviour {
 
 					if(ShieldEffect != null)
 					{
-						GameObject Effect = Instantiate(ShieldEffect, transform.position, other.transform.rotation) as GameObject;
+						GameObject Effect = Instantiate(ShieldEffect, transform.position, other.transform.rotation);
 						if(Effect.GetComponent<S_StarDamage>() != null)
 						{
 							// The spawned effect takes this projectile's team, when it has an
@@ -267,7 +267,7 @@ public class S_Bullet : MonoBehaviour {
 
 					if(DamageEffect != null)
 					{
-						GameObject Effect = Instantiate(DamageEffect, transform.position, other.transform.rotation) as GameObject;
+						GameObject Effect = Instantiate(DamageEffect, transform.position, other.transform.rotation);
 						if(Effect.GetComponent<S_StarDamage>() != null)
 						{
 							Effect.GetComponent<S_StarDamage>().Team = Team;
@@ -289,7 +289,7 @@ public class S_Bullet : MonoBehaviour {
 
 					if(DamageEffect != null)
 					{
-						GameObject Effect = Instantiate(DamageEffect, transform.position, other.transform.rotation) as GameObject;
+						GameObject Effect = Instantiate(DamageEffect, transform.position, other.transform.rotation);
 						if(Effect.GetComponent<S_StarDamage>() != null)
 						{
 							Effect.GetComponent<S_StarDamage>().Team = Team;

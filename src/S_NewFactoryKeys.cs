@@ -207,7 +207,7 @@ public class S_NewFactoryKeys : MonoBehaviour
 						position.x = FactoryLocation.transform.position.x + Random.Range(-random.x, random.x);
 						position.z = FactoryLocation.transform.position.z + Random.Range(-random.z, random.z);
 						position.y = FactoryLocation.transform.position.y;
-						GameObject newObject = Instantiate(BuildOption01, position, transform.rotation) as GameObject;
+						GameObject newObject = Instantiate(BuildOption01, position, transform.rotation);
 						// The new ship takes its team and race from this factory's S_ShipLife, not
 						// from the Team field set in Start. Its tag is copied too, so Update and
 						// the build methods treat it as the same side.
@@ -270,7 +270,7 @@ public class S_NewFactoryKeys : MonoBehaviour
 						position.x = FactoryLocation.transform.position.x + Random.Range(-random.x, random.x);
 						position.z = FactoryLocation.transform.position.z + Random.Range(-random.z, random.z);
 						position.y = FactoryLocation.transform.position.y;
-						GameObject newObject = Instantiate(BuildOption01, position, transform.rotation) as GameObject;
+						GameObject newObject = Instantiate(BuildOption01, position, transform.rotation);
 						newObject.GetComponent<S_ShipLife>().Team = GetComponent<S_ShipLife>().Team;
 						newObject.GetComponent<S_ShipLife>().Race = GetComponent<S_ShipLife>().Race;
 						newObject.GetComponent<S_ShipLife>().RandomTeam = false;
@@ -332,7 +332,7 @@ public class S_NewFactoryKeys : MonoBehaviour
 						position.x = FactoryLocation.transform.position.x + Random.Range(-random.x, random.x);
 						position.z = FactoryLocation.transform.position.z + Random.Range(-random.z, random.z);
 						position.y = FactoryLocation.transform.position.y;
-						GameObject newObject = Instantiate(BuildOption02, position, transform.rotation) as GameObject;
+						GameObject newObject = Instantiate(BuildOption02, position, transform.rotation);
 						newObject.GetComponent<S_ShipLife>().Team = GetComponent<S_ShipLife>().Team;
 						newObject.GetComponent<S_ShipLife>().Race = GetComponent<S_ShipLife>().Race;
 						newObject.GetComponent<S_ShipLife>().RandomTeam = false;
@@ -384,7 +384,7 @@ public class S_NewFactoryKeys : MonoBehaviour
 						position.x = FactoryLocation.transform.position.x + Random.Range(-random.x, random.x);
 						position.z = FactoryLocation.transform.position.z + Random.Range(-random.z, random.z);
 						position.y = FactoryLocation.transform.position.y;
-						GameObject newObject = Instantiate(BuildOption02, position, transform.rotation) as GameObject;
+						GameObject newObject = Instantiate(BuildOption02, position, transform.rotation);
 						newObject.GetComponent<S_ShipLife>().Team = GetComponent<S_ShipLife>().Team;
 						newObject.GetComponent<S_ShipLife>().Race = GetComponent<S_ShipLife>().Race;
 						newObject.GetComponent<S_ShipLife>().RandomTeam = false;
@@ -446,7 +446,7 @@ public class S_NewFactoryKeys : MonoBehaviour
 						position.x = FactoryLocation.transform.position.x + Random.Range(-random.x, random.x);
 						position.z = FactoryLocation.transform.position.z + Random.Range(-random.z, random.z);
 						position.y = FactoryLocation.transform.position.y;
-						GameObject newObject = Instantiate(BuildOption03, position, transform.rotation) as GameObject;
+						GameObject newObject = Instantiate(BuildOption03, position, transform.rotation);
 						newObject.GetComponent<S_ShipLife>().Team = GetComponent<S_ShipLife>().Team;
 						newObject.GetComponent<S_ShipLife>().Race = GetComponent<S_ShipLife>().Race;
 						newObject.GetComponent<S_ShipLife>().RandomTeam = false;
@@ -498,7 +498,7 @@ public class S_NewFactoryKeys : MonoBehaviour
 						position.x = FactoryLocation.transform.position.x + Random.Range(-random.x, random.x);
 						position.z = FactoryLocation.transform.position.z + Random.Range(-random.z, random.z);
 						position.y = FactoryLocation.transform.position.y;
-						GameObject newObject = Instantiate(BuildOption03, position, transform.rotation) as GameObject;
+						GameObject newObject = Instantiate(BuildOption03, position, transform.rotation);
 						newObject.GetComponent<S_ShipLife>().Team = GetComponent<S_ShipLife>().Team;
 						newObject.GetComponent<S_ShipLife>().Race = GetComponent<S_ShipLife>().Race;
 						newObject.GetComponent<S_ShipLife>().RandomTeam = false;
@@ -560,7 +560,7 @@ public class S_NewFactoryKeys : MonoBehaviour
 						position.x = FactoryLocation.transform.position.x + Random.Range(-random.x, random.x);
 						position.z = FactoryLocation.transform.position.z + Random.Range(-random.z, random.z);
 						position.y = FactoryLocation.transform.position.y;
-						GameObject newObject = Instantiate(BuildOption04, position, transform.rotation) as GameObject;
+						GameObject newObject = Instantiate(BuildOption04, position, transform.rotation);
 						newObject.GetComponent<S_ShipLife>().Team = GetComponent<S_ShipLife>().Team;
 						newObject.GetComponent<S_ShipLife>().Race = GetComponent<S_ShipLife>().Race;
 						newObject.GetComponent<S_ShipLife>().RandomTeam = false;
@@ -612,7 +612,7 @@ public class S_NewFactoryKeys : MonoBehaviour
 						position.x = FactoryLocation.transform.position.x + Random.Range(-random.x, random.x);
 						position.z = FactoryLocation.transform.position.z + Random.Range(-random.z, random.z);
 						position.y = FactoryLocation.transform.position.y;
-						GameObject newObject = Instantiate(BuildOption04, position, transform.rotation) as GameObject;
+						GameObject newObject = Instantiate(BuildOption04, position, transform.rotation);
 						newObject.GetComponent<S_ShipLife>().Team = GetComponent<S_ShipLife>().Team;
 						newObject.GetComponent<S_ShipLife>().Race = GetComponent<S_ShipLife>().Race;
 						newObject.GetComponent<S_ShipLife>().RandomTeam = false;
@@ -686,7 +686,7 @@ public class S_NewFactoryKeys : MonoBehaviour
 						position.x = FactoryLocation.transform.position.x + Random.Range(-random.x, random.x);
 						position.z = FactoryLocation.transform.position.z + Random.Range(-random.z, random.z);
 						position.y = FactoryLocation.transform.position.y;
-						GameObject newObject = Instantiate(BuildOption05, position, transform.rotation) as GameObject;
+						GameObject newObject = Instantiate(BuildOption05, position, transform.rotation);
 						newObject.GetComponent<S_ShipLife>().Team = GetComponent<S_ShipLife>().Team;
 						newObject.GetComponent<S_ShipLife>().Race = GetComponent<S_ShipLife>().Race;
 						newObject.GetComponent<S_ShipLife>().RandomTeam = false;
@@ -744,7 +744,7 @@ public class S_NewFactoryKeys : MonoBehaviour
 						position.x = FactoryLocation.transform.position.x + Random.Range(-random.x, random.x);
 						position.z = FactoryLocation.transform.position.z + Random.Range(-random.z, random.z);
 						position.y = FactoryLocation.transform.position.y;
-						GameObject newObject = Instantiate(BuildOption05, position, transform.rotation) as GameObject;
+						GameObject newObject = Instantiate(BuildOption05, position, transform.rotation);
 						newObject.GetComponent<S_ShipLife>().Team = GetComponent<S_ShipLife>().Team;
 						newObject.GetComponent<S_ShipLife>().Race = GetComponent<S_ShipLife>().Race;
 						newObject.GetComponent<S_ShipLife>().RandomTeam = false;

@@ -701,7 +701,7 @@ public class S_ShipLife : MonoBehaviour {
 				S_Team1Resources.EnemiesDestroyed++;
 			}
 			if (DeathEffect != null) {
-				GameObject dFX = (GameObject)Instantiate (DeathEffect, transform.position, transform.rotation);
+				GameObject dFX = Instantiate (DeathEffect, transform.position, transform.rotation);
 				if (dFX.transform.parent == null) {
 					
 					if (GameObject.FindWithTag ("Effects") != null) {

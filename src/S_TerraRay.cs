@@ -27,7 +27,7 @@ public class S_TerraRay : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        transform.Translate(Vector3.forward * Time.deltaTime * (float)speed); //Move it forward
+        transform.Translate(Vector3.forward * Time.deltaTime * speed); //Move it forward
         // The count is in seconds and starts from whatever the inspector sets, so a nonzero value
         // shortens the ray's life.
         destroy_timer += Time.deltaTime; //Destruction timer
