@@ -130,10 +130,9 @@ public class S_Camera_Joysticks : MonoBehaviour
                 if (Input.GetAxis("3rd_axis_1") < 0)
                 {
 
-                    int Focus = 0;
                     // The int overload of Random.Range excludes the upper bound, so Focus is 2 to
                     // 9 and tags "Team2" to "Team9" are tried.
-                    Focus = Random.Range(2, 10);
+                    int Focus = Random.Range(2, 10);
 
                     // A camera tagged Team2 rolling 2 is redirected to Team1, so it never focuses
                     // its own team.
@@ -190,8 +189,7 @@ public class S_Camera_Joysticks : MonoBehaviour
                 if (Input.GetAxis("3rd_axis_2") < 0)
                 {
 
-                    int Focus = 0;
-                    Focus = Random.Range(2, 10);
+                    int Focus = Random.Range(2, 10);
 
                     if (tag == "Team2" && Focus == 2)
                     {
@@ -216,7 +214,6 @@ public class S_Camera_Joysticks : MonoBehaviour
             float x = Input.mousePosition.x;
             float y = Input.mousePosition.y;
 
-            var _MaxPos = Vector3.zero;
 
 
             // Edge and key panning only fires while a mouse button is held, and only for a
@@ -318,7 +315,7 @@ public class S_Camera_Joysticks : MonoBehaviour
 
             }
 
-            _MaxPos = transform.position;
+            var _MaxPos = transform.position;
 
             // The whole frame's movement is reverted, not just the axis that left the bounds.
             if (_MaxPos.x < _MinX || _MaxPos.x > _MaxX)

@@ -124,10 +124,9 @@ public class S_ShipEngines : MonoBehaviour {
 				// their goal is within 2500 units; a tag is re-rolled each frame until one
 				// matches.
 				if (target == null && Vector3.Distance(startMarker.position, movePosition) <= 2500) {
-					int number = 4;
 					// Range(1, 10) on ints excludes 10, so this rolls 1 to 9; a roll of 3 is never
 					// chosen as a target.
-					number = UnityEngine.Random.Range (1, 10);
+					int number = UnityEngine.Random.Range (1, 10);
 					if(GameObject.FindGameObjectWithTag("Team"+number) != null) {
 						if (number != 3) {						
 							target = GameObject.FindGameObjectWithTag ("Team" + number);
@@ -140,10 +139,9 @@ public class S_ShipEngines : MonoBehaviour {
 			if ((tag == "Team1" && Input.GetMouseButton (2)) || (tag == "Team1" && Input.GetKey ("joystick 1 button 9")) || (tag == "Team2" && Input.GetKey ("joystick 2 button 9"))) {
 				if (GetComponent<S_ShipLife> () != null) {
 					if (!GetComponent<S_ShipLife> ().Building) {
-						int number1 = 0;
 						// Rolls 2 to 9; a Team2 ship turns a roll of 2 into 1, so Team1 and Team2
 						// ships can target each other but never their own tag.
-						number1 = UnityEngine.Random.Range (2, 10);
+						int number1 = UnityEngine.Random.Range (2, 10);
 						if (tag == "Team2") {
 							if (number1 == 2) {
 								number1 = 1;
@@ -306,8 +304,7 @@ public class S_ShipEngines : MonoBehaviour {
         {
             if(GetComponent<S_ShipLife>().Race != 0)
             {
-                int value = GetComponent<S_ShipLife>().Race - 1;
-                mAnimator = modelAnimators[value];
+                mAnimator = modelAnimators[GetComponent<S_ShipLife>().Race - 1];
                 mAnimator.SetActive(true);
             }
         }

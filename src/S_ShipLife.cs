@@ -220,10 +220,9 @@ public class S_ShipLife : MonoBehaviour {
 			if (transform.parent != null) {
 
 				Transform BookenTransform = transform.parent;
-				float RandomRotation = Random.Range (0f, 360f);
-				Quaternion RandomRotationQuat = Quaternion.Euler (0, RandomRotation, 0);
-				transform.rotation = RandomRotationQuat;
-				BookenTransform.rotation = RandomRotationQuat;
+				Quaternion RandomRotation = Quaternion.Euler (0, Random.Range (0f, 360f), 0);
+				transform.rotation = RandomRotation;
+				BookenTransform.rotation = RandomRotation;
 				transform.position = new Vector3 (transform.parent.position.x + (AvoidRadius + Random.Range (0, SpawnRange)), transform.parent.position.y, transform.parent.position.z + (AvoidRadius + Random.Range (0, SpawnRange))); 
 			}
 		}
