@@ -7,7 +7,7 @@ using UnityEngine;
 public class S_Blackhole : MonoBehaviour {
 	
 	public GameObject Target;
-	private GameObject[] cubes;
+	private GameObject[] blackholes;
 	public bool ready;
 	public float distance = 100f;
 	public int countdown = 5;
@@ -87,15 +87,15 @@ public class S_Blackhole : MonoBehaviour {
 		Target = null;
 		
 	    // Find all game objects with tag Blackhole
-	    cubes = GameObject.FindGameObjectsWithTag("Blackhole");
+	    blackholes = GameObject.FindGameObjectsWithTag("Blackhole");
 	    // Reset on every search so the nearest current black hole wins. This object itself is
 	    // skipped.
 	    distance = Mathf.Infinity;
 	    
 	    // Iterate through them and find the closest one
-	    if(cubes != null){
+	    if(blackholes != null){
 
-		    foreach (GameObject go in cubes) {
+		    foreach (GameObject go in blackholes) {
 		        if ((Vector3.Distance(transform.position, go.transform.position) < distance) && go.transform != this.gameObject.transform){
 		            distance = Vector3.Distance(transform.position, go.transform.position);
 		           Target = go;

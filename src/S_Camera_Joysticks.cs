@@ -20,8 +20,8 @@ public class S_Camera_Joysticks : MonoBehaviour
     /// Mouse position from the previous frame, taken in LateUpdate so Update's middle-button
     /// rotation sees the per-frame mouse delta.
     /// </summary>
-    private float _MouseX2;
-    private float _MouseY2;
+    private float _LastMouseX;
+    private float _LastMouseY;
 
     GameObject[] players;
 
@@ -53,8 +53,8 @@ public class S_Camera_Joysticks : MonoBehaviour
         // jump by the whole movement made during the pause.
         if (!PauseDisabled)
         {
-            _MouseX2 = Input.mousePosition.x;
-            _MouseY2 = Input.mousePosition.y;
+            _LastMouseX = Input.mousePosition.x;
+            _LastMouseY = Input.mousePosition.y;
         }
 
 
@@ -97,7 +97,7 @@ public class S_Camera_Joysticks : MonoBehaviour
         {
             // Position before any pan or zoom this frame; a move that leaves the X/Z bounds is
             // undone back to it.
-            var _MinPos = transform.position;
+            var _StartPos = transform.position;
 
             //CAMERA PANNING WITH JOYSTICK
             if (Player1)
@@ -315,16 +315,16 @@ public class S_Camera_Joysticks : MonoBehaviour
 
             }
 
-            var _MaxPos = transform.position;
+            var _NewPos = transform.position;
 
             // The whole frame's movement is reverted, not just the axis that left the bounds.
-            if (_MaxPos.x < _MinX || _MaxPos.x > _MaxX)
+            if (_NewPos.x < _MinX || _NewPos.x > _MaxX)
             {
-                transform.position = _MinPos;
+                transform.position = _StartPos;
             }
-            if (_MaxPos.z < _MinZ || _MaxPos.z > _MaxZ)
+            if (_NewPos.z < _MinZ || _NewPos.z > _MaxZ)
             {
-                transform.position = _MinPos;
+                transform.position = _StartPos;
             }
 
             //Zoom In
@@ -403,15 +403,15 @@ public class S_Camera_Joysticks : MonoBehaviour
 
 
             // Zoom moves forward as well, so the X/Z bounds are checked again after it.
-            _MaxPos = transform.position;
+            _NewPos = transform.position;
 
-            if (_MaxPos.x < _MinX || _MaxPos.x > _MaxX)
+            if (_NewPos.x < _MinX || _NewPos.x > _MaxX)
             {
-                transform.position = _MinPos;
+                transform.position = _StartPos;
             }
-            if (_MaxPos.z < _MinZ || _MaxPos.z > _MaxZ)
+            if (_NewPos.z < _MinZ || _NewPos.z > _MaxZ)
             {
-                transform.position = _MinPos;
+                transform.position = _StartPos;
             }
 
             // PLUS KEY - ZOOM IN
@@ -451,18 +451,18 @@ public class S_Camera_Joysticks : MonoBehaviour
             if (Input.GetMouseButton(2))
             {
 
-                if (Input.mousePosition.x != _MouseX2)
+                if (Input.mousePosition.x != _LastMouseX)
                 {
 
-                    var _Horizontal = (Input.mousePosition.x - _MouseX2) * _RotateSpeed * Time.deltaTime;
+                    var _Horizontal = (Input.mousePosition.x - _LastMouseX) * _RotateSpeed * Time.deltaTime;
                     // Yaw turns about world up so the horizon stays level; pitch below uses the
                     // local axis.
                     transform.Rotate(0.0f, _Horizontal, 0.0f, Space.World);
                 }
 
-                if (Input.mousePosition.y != _MouseY2)
+                if (Input.mousePosition.y != _LastMouseY)
                 {
-                    var _Vertical = (Input.mousePosition.y - _MouseY2) * -_RotateSpeed * Time.deltaTime;
+                    var _Vertical = (Input.mousePosition.y - _LastMouseY) * -_RotateSpeed * Time.deltaTime;
                     transform.Rotate(_Vertical, 0.0f, 0.0f, Space.Self);
 
                 }
@@ -475,29 +475,29 @@ public class S_Camera_Joysticks : MonoBehaviour
             {
                 // Fixed-rate yaw: with _RotateSpeed 1 this is 5 degrees per second, independent of
                 // how far the stick is pushed.
-                var _Vertical = 50 * -_RotateSpeed / 10 * Time.deltaTime;
-                transform.Rotate(0.0f, _Vertical, 0.0f, Space.Self);
+                var _Horizontal = 50 * -_RotateSpeed / 10 * Time.deltaTime;
+                transform.Rotate(0.0f, _Horizontal, 0.0f, Space.Self);
             }
 
             if ((Player1 && Input.GetAxis("6th axis_1") > 0) || (Player1 && Input.GetAxis("4th axis_1") > 0))
             {
-                var _Vertical = 50 * -_RotateSpeed / 10 * Time.deltaTime;
-                transform.Rotate(0.0f, -_Vertical, 0.0f, Space.Self);
+                var _Horizontal = 50 * -_RotateSpeed / 10 * Time.deltaTime;
+                transform.Rotate(0.0f, -_Horizontal, 0.0f, Space.Self);
             }
 
 
 
             if ((Player2 && Input.GetAxis("6th axis_2") < 0) || (Player2 && Input.GetAxis("4th axis_2") < 0))
             {
-                var _Vertical = 50 * -_RotateSpeed / 10 * Time.deltaTime;
-                transform.Rotate(0.0f, _Vertical, 0.0f, Space.Self);
+                var _Horizontal = 50 * -_RotateSpeed / 10 * Time.deltaTime;
+                transform.Rotate(0.0f, _Horizontal, 0.0f, Space.Self);
             }
 
 
             if ((Player2 && Input.GetAxis("6th axis_2") > 0) || (Player2 && Input.GetAxis("4th axis_2") > 0))
             {
-                var _Vertical = 50 * -_RotateSpeed / 10 * Time.deltaTime;
-                transform.Rotate(0.0f, -_Vertical, 0.0f, Space.Self);
+                var _Horizontal = 50 * -_RotateSpeed / 10 * Time.deltaTime;
+                transform.Rotate(0.0f, -_Horizontal, 0.0f, Space.Self);
             }
         }
 
@@ -511,8 +511,8 @@ public class S_Camera_Joysticks : MonoBehaviour
         if (!PauseDisabled)
         {
 
-            float _Vertical = -90 * _RotateSpeed * Time.deltaTime;
-            transform.Rotate(0.0f, _Vertical, 0.0f);
+            float _Horizontal = -90 * _RotateSpeed * Time.deltaTime;
+            transform.Rotate(0.0f, _Horizontal, 0.0f);
 
         }
 
@@ -526,8 +526,8 @@ public class S_Camera_Joysticks : MonoBehaviour
         if (!PauseDisabled)
         {
 
-            float _Vertical = 90 * _RotateSpeed * Time.deltaTime;
-            transform.Rotate(0.0f, _Vertical, 0.0f);
+            float _Horizontal = 90 * _RotateSpeed * Time.deltaTime;
+            transform.Rotate(0.0f, _Horizontal, 0.0f);
         }
 
     }

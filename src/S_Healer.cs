@@ -72,18 +72,18 @@ public class S_Healer : MonoBehaviour {
 						if (other.gameObject.GetComponent<S_ShipLife> ().RegenLife==false) {
 
 						//instanciamos el texto de feedback.    
-						GameObject bulletEnergyPs = (GameObject)Instantiate (Resources.Load ("Particles/Text_Feedback"), other.transform.position, other.transform.rotation);
+						GameObject rangeText = (GameObject)Instantiate (Resources.Load ("Particles/Text_Feedback"), other.transform.position, other.transform.rotation);
 						
 						//muestra el texto de la curación
-						bulletEnergyPs.GetComponent<TextMesh>().text = "!healer range!";
-						bulletEnergyPs.GetComponent<TextMesh> ().color = Color.green;
+						rangeText.GetComponent<TextMesh>().text = "!healer range!";
+						rangeText.GetComponent<TextMesh> ().color = Color.green;
 						
 						//Emparentado de textos
-						bulletEnergyPs.transform.parent = other.gameObject.transform;
+						rangeText.transform.parent = other.gameObject.transform;
 						// If parenting failed, the text is attached to the object tagged Text.
-						if (bulletEnergyPs.transform.parent == null) {
+						if (rangeText.transform.parent == null) {
 							if (GameObject.FindWithTag ("Text") != null) {
-								bulletEnergyPs.transform.parent = GameObject.FindWithTag ("Text").transform;
+								rangeText.transform.parent = GameObject.FindWithTag ("Text").transform;
 							}
 						}
 
@@ -91,17 +91,17 @@ public class S_Healer : MonoBehaviour {
 						other.gameObject.GetComponent<S_ShipLife> ().StartRegenLife = true;
 
 						//instanciamos el texto de feedback.    
-						GameObject bulletEnergyPs2 = (GameObject)Instantiate (Resources.Load ("Particles/Text_Feedback"), other.transform.position, other.transform.rotation);
+						GameObject healerText = (GameObject)Instantiate (Resources.Load ("Particles/Text_Feedback"), other.transform.position, other.transform.rotation);
 						
 						//muestra el texto de la curación 
-						bulletEnergyPs2.GetComponent<TextMesh>().text = "!Healer!";
-						bulletEnergyPs2.GetComponent<TextMesh> ().color = Color.green;
+						healerText.GetComponent<TextMesh>().text = "!Healer!";
+						healerText.GetComponent<TextMesh> ().color = Color.green;
 						
 						//Emparentado de textos
-						bulletEnergyPs2.transform.parent = other.gameObject.transform;
-						if (bulletEnergyPs2.transform.parent == null) {
+						healerText.transform.parent = other.gameObject.transform;
+						if (healerText.transform.parent == null) {
 							if (GameObject.FindWithTag ("Text") != null) {
-								bulletEnergyPs2.transform.parent = GameObject.FindWithTag ("Text").transform;
+								healerText.transform.parent = GameObject.FindWithTag ("Text").transform;
 							}
 						}
 						}

@@ -126,10 +126,10 @@ public class S_ShipEngines : MonoBehaviour {
 				if (target == null && Vector3.Distance(startMarker.position, movePosition) <= 2500) {
 					// Range(1, 10) on ints excludes 10, so this rolls 1 to 9; a roll of 3 is never
 					// chosen as a target.
-					int number = UnityEngine.Random.Range (1, 10);
-					if(GameObject.FindGameObjectWithTag("Team"+number) != null) {
-						if (number != 3) {						
-							target = GameObject.FindGameObjectWithTag ("Team" + number);
+					int teamNumber = UnityEngine.Random.Range (1, 10);
+					if(GameObject.FindGameObjectWithTag("Team"+teamNumber) != null) {
+						if (teamNumber != 3) {						
+							target = GameObject.FindGameObjectWithTag ("Team" + teamNumber);
 							movePosition = target.transform.position;
 						}
 					}
@@ -141,14 +141,14 @@ public class S_ShipEngines : MonoBehaviour {
 					if (!GetComponent<S_ShipLife> ().Building) {
 						// Rolls 2 to 9; a Team2 ship turns a roll of 2 into 1, so Team1 and Team2
 						// ships can target each other but never their own tag.
-						int number1 = UnityEngine.Random.Range (2, 10);
+						int teamNumber = UnityEngine.Random.Range (2, 10);
 						if (tag == "Team2") {
-							if (number1 == 2) {
-								number1 = 1;
+							if (teamNumber == 2) {
+								teamNumber = 1;
 							}
 						}
-						if (GameObject.FindGameObjectWithTag ("Team" + number1) != null) {							
-							target = GameObject.FindGameObjectWithTag ("Team" + number1);
+						if (GameObject.FindGameObjectWithTag ("Team" + teamNumber) != null) {							
+							target = GameObject.FindGameObjectWithTag ("Team" + teamNumber);
 							movePosition = target.transform.position;
 						}
 					}

@@ -57,16 +57,16 @@ public class S_TerraRay : MonoBehaviour
                     if (other.gameObject.GetComponent<GOL_PlanetLifeShader>().currentHealth > other.gameObject.GetComponent<GOL_PlanetLifeShader>().maxHealth / 100) //if we havent took off all the calcultion health
                     {
 
-                        GameObject HealText = (GameObject)Instantiate(Resources.Load("Particles/Text_Feedback"), transform.position, transform.rotation); //Spawn update text
+                        GameObject DamageText = (GameObject)Instantiate(Resources.Load("Particles/Text_Feedback"), transform.position, transform.rotation); //Spawn update text
                         // The text shows the amount rounded up, while the full float is what gets
                         // subtracted. For example, 6.01 displays as "-7".
-                        HealText.GetComponent<TextMesh>().text = "-" + Mathf.Ceil(Damage); //display amount of damge text
-                        HealText.GetComponent<TextMesh>().color = Color.green;
+                        DamageText.GetComponent<TextMesh>().text = "-" + Mathf.Ceil(Damage); //display amount of damge text
+                        DamageText.GetComponent<TextMesh>().color = Color.green;
                         // The text is grouped under the Text-tagged object when one exists, and
                         // otherwise left at the scene root.
-                        if (HealText.transform.parent == null && GameObject.FindWithTag("Text") != null)
+                        if (DamageText.transform.parent == null && GameObject.FindWithTag("Text") != null)
                         {
-                            HealText.transform.parent = GameObject.FindWithTag("Text").transform;
+                            DamageText.transform.parent = GameObject.FindWithTag("Text").transform;
                         }
 
                         other.gameObject.GetComponent<GOL_PlanetLifeShader>().currentHealth -= Damage; //Take off health
@@ -75,10 +75,10 @@ public class S_TerraRay : MonoBehaviour
                         Destroy(gameObject); //After we hit it, destory the projectile and its effect
                         if (TerraEffect != null)
                         {
-                            GameObject TEF = Instantiate(TerraEffect, transform.position, transform.rotation); // spawn bullet impact effect
-                            if (TEF.transform.parent == null && GameObject.FindWithTag("Effects") != null) //if we dont have a parent effect and it can find one
+                            GameObject Effect = Instantiate(TerraEffect, transform.position, transform.rotation); // spawn bullet impact effect
+                            if (Effect.transform.parent == null && GameObject.FindWithTag("Effects") != null) //if we dont have a parent effect and it can find one
                             {
-                                TEF.transform.parent = GameObject.FindWithTag("Effects").transform;
+                                Effect.transform.parent = GameObject.FindWithTag("Effects").transform;
                             }
                         }
                     }
