@@ -219,10 +219,9 @@ public class S_ShipLife : MonoBehaviour {
 			
 			if (transform.parent != null) {
 
-				Transform ParentTransform = transform.parent;
 				Quaternion RandomRotation = Quaternion.Euler (0, Random.Range (0f, 360f), 0);
 				transform.rotation = RandomRotation;
-				ParentTransform.rotation = RandomRotation;
+				transform.parent.rotation = RandomRotation;
 				transform.position = new Vector3 (transform.parent.position.x + (AvoidRadius + Random.Range (0, SpawnRange)), transform.parent.position.y, transform.parent.position.z + (AvoidRadius + Random.Range (0, SpawnRange))); 
 			}
 		}
